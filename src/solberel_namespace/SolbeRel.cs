@@ -32,13 +32,13 @@ namespace solberel_namespace
 		
 				public static void indicator_movement_x (string indicator, float x)
 				{
-						iTween.MoveTo (GameObject.Find (indicator), iTween.Hash ("X", x, "speed", 0.5f, "easetype", iTween.EaseType.linear, "looptype", iTween.LoopType.pingPong));
+						iTween.MoveTo (GameObject.Find (indicator), iTween.Hash ("x", x, "speed", 0.5f, "easetype", iTween.EaseType.linear, "looptype", iTween.LoopType.pingPong));
 		
 				}
 
 				public static void indicator_movement_xy (string indicator, float x, float y, float speed)
 				{
-						iTween.MoveTo (GameObject.Find (indicator), iTween.Hash ("X", x, "y", y, "speed", speed, "easetype", iTween.EaseType.linear, "looptype", iTween.LoopType.pingPong));
+						iTween.MoveTo (GameObject.Find (indicator), iTween.Hash ("x", x, "y", y, "speed", speed, "easetype", iTween.EaseType.linear, "looptype", iTween.LoopType.pingPong));
 		
 				}
 
