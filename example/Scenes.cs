@@ -166,8 +166,8 @@ public static class Scenes
 	}
 
 	/// <summary>
-	/// Each sack waits where the line brings it under the needle at x 0 as its sewing starts; its
-	/// threads sit within a unit of its middle, so only the sewing moves them past the needle.
+	/// Each sack waits where the line, once it carries the sack, brings it under the needle at x 0;
+	/// its threads sit within a unit of its middle, so only the sewing moves them past the needle.
 	/// </summary>
 	static void Sewing ()
 	{
@@ -177,7 +177,7 @@ public static class Scenes
 		At (s.needle, 0, 0).AddComponent<BoxCollider> ().size = new Vector3 (0.2f, 0.2f, 1);
 		s.needle.AddComponent<TriggerEnterS9> ();
 		for (int i = 0; i < 3; i++) {
-			At (s.sack [i], -5.5f - 6.75f * i, 0);
+			At (s.sack [i], -5.5f, 0);
 			for (int k = 0; k < 5; k++) {
 				GameObject thread = Tagged ("thread_" + (i + 1) + "_" + (k + 1), "thread", s.sack [i].transform.position.x - 1 + 0.5f * k, 0, 0.2f, true);
 				thread.GetComponent<SpriteRenderer> ().enabled = false;
