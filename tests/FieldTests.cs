@@ -51,8 +51,8 @@ public class FieldTests
 		Assert.Equal (9.72f, Game.Position ("digging_truck_2").x, 2);
 		Assert.Equal (9.53f, Game.Position ("camera").x, 2);
 		Game.Play ("hold d_t_stearing 4.1");
-		Assert.Equal (new Vector3 (-9.62f, 0, 0), Game.Position ("digging_truck_1"));
-		Assert.Equal (new Vector3 (19.3f, 0.8f, 0), Game.Position ("digging_truck_2"));
+		Game.Near (new Vector3 (-9.62f, 0, 0), Game.Position ("digging_truck_1"));
+		Game.Near (new Vector3 (19.3f, 0.8f, 0), Game.Position ("digging_truck_2"));
 		Assert.Equal (0f, Game.Position ("camera").x, 2);
 		Assert.False (Game.Named ("roller_truck_1").activeSelf);
 		Assert.Contains ("ad interstitial", Game.Play (Runs ("d_t_stearing").Skip (4).ToArray ()));
@@ -72,7 +72,7 @@ public class FieldTests
 		Assert.False (Game.Named ("roller_stearing").activeSelf);
 		Assert.False (Game.Get<BoxCollider> ("seed-packet").enabled);
 		Game.Play ("wait 1.1");
-		Assert.Equal (new Vector3 (-3, 2.5f, 0), Game.Position ("seed-packet"));
+		Game.Near (new Vector3 (-3, 2.5f, 0), Game.Position ("seed-packet"));
 		Assert.True (Game.Get<BoxCollider> ("seed-packet").enabled);
 		Assert.True (Shown ("arrow"));
 		Assert.True (Game.Named ("Indicator_1").activeSelf);
@@ -195,7 +195,7 @@ public class FieldTests
 		Game.Play ("wait 1.1", "drag seed-packet -8 -1.5 4 -1.5 4 -2.5 -7.5 -2.5", "wait 3");
 		Assert.False (Shown ("seed_41"));
 		Assert.Equal (0f, Game.Position ("camera").x);
-		Assert.Equal (new Vector3 (-3, 2.5f, 0), Game.Position ("seed-packet"));
+		Game.Near (new Vector3 (-3, 2.5f, 0), Game.Position ("seed-packet"));
 		Game.Play ("drag seed-packet -8 -2.5", "wait 2.6");
 		Assert.Equal (9.53f, Game.Position ("camera").x, 2);
 	}

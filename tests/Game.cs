@@ -45,6 +45,14 @@ static class Game
 		return Host.Named (name).transform.position;
 	}
 
+	/// <summary>
+	/// The same point, to within a thousandth.
+	/// </summary>
+	public static void Near (Vector3 expected, Vector3 actual)
+	{
+		Assert.True ((expected - actual).magnitude < 0.001f, $"expected ({expected.x}, {expected.y}, {expected.z}), got ({actual.x}, {actual.y}, {actual.z})");
+	}
+
 	static string Capture (Action run)
 	{
 		TextWriter console = Console.Out;

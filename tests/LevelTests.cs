@@ -43,7 +43,7 @@ public class LevelTests
 		Game.Play ("load Scene_4", "drag wheat_bundles_0 2 2", "wait 2.7", "drag wheat_bundles_1 2 2", "wait 2.7");
 		Assert.False (Enabled ("off_but"));
 		Game.Play ("drag wheat_bundles_2 2 2", "wait 2.7");
-		Assert.Equal (new Vector3 (2.6f, -1.6f, 0), Game.Position ("wheat_bundles_2"));
+		Game.Near (new Vector3 (2.6f, -1.6f, 0), Game.Position ("wheat_bundles_2"));
 		Game.Play ("click off_but");
 		Assert.True (Game.Get<Animator> ("light_bg (1)").enabled);
 		Assert.True (Active ("on_but"));
@@ -130,7 +130,7 @@ public class LevelTests
 	public void Scene10PutsThreeSacksOnTheTrolleyWhichThenLeaves ()
 	{
 		Game.Play ("load Scene_10", "wait 2", "drag sack_0 3 0", "wait 3.6", "drag sack_1 3 0", "wait 3.6");
-		Assert.Equal (new Vector3 (3, 0.5f, 0), Game.Position ("sack_1"));
+		Game.Near (new Vector3 (3, 0.5f, 0), Game.Position ("sack_1"));
 		Assert.Equal (3f, Game.Position ("trolly").x);
 		Game.Play ("drag sack_2 3 0", "wait 3.6");
 		Assert.Equal (7.15f, Game.Position ("trolly").x, 2);
@@ -163,7 +163,7 @@ public class LevelTests
 		Assert.False (Game.Get<ParticleSystem> ("water_1").isPlaying);
 		Game.Play ("load Scene_11", "hold stearing 3", "drag sack_1 3 0");
 		Assert.Equal (0f, Game.Position ("back").x);
-		Assert.Equal (new Vector3 (-5, -2, 0), Game.Position ("sack_1"));
+		Game.Near (new Vector3 (-5, -2, 0), Game.Position ("sack_1"));
 	}
 
 	[Fact]

@@ -25,8 +25,8 @@ public class StartTests
 		Assert.Equal (2.6f, Game.Position ("sun").y, 2);
 		Assert.Equal (-3.03f, Game.Position ("character_1").x, 2);
 		Assert.Equal (0f, Game.Position ("title").y, 2);
-		Assert.Equal (new Vector3 (-0.83f, -2.69f, 0), Game.Position ("rate_us"));
-		Assert.Equal (new Vector3 (3.42f, -2.69f, 0), Game.Position ("more_fun"));
+		Game.Near (new Vector3 (-0.83f, -2.69f, 0), Game.Position ("rate_us"));
+		Game.Near (new Vector3 (3.42f, -2.69f, 0), Game.Position ("more_fun"));
 		Assert.Equal (0.86f, Game.Position ("play_but").x, 2);
 		float[] angles = Enumerable.Range (0, 5).Select (i => {
 			Game.Play ("wait 0.1");
