@@ -114,8 +114,7 @@ namespace UnityEngine
 		static MethodInfo Method (Type type, string name)
 		{
 			if (!methods.TryGetValue ((type, name), out MethodInfo method)) {
-				for (Type t = type; method == null && t != null; t = t.BaseType)
-					method = t.GetMethods (BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly).FirstOrDefault (m => m.Name == name);
+				method = type.GetMethods (BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).FirstOrDefault (m => m.Name == name);
 				methods [(type, name)] = method;
 			}
 			return method;
@@ -144,7 +143,7 @@ namespace UnityEngine
 			List<BoxCollider> boxes = objects.Where (obj => obj.activeInHierarchy).SelectMany (obj => obj.GetComponents<BoxCollider> ()).Where (box => box.enabled).ToList ();
 			HashSet<long> now = new HashSet<long> ();
 			List<(BoxCollider, BoxCollider)> entered = new List<(BoxCollider, BoxCollider)> ();
-			foreach (BoxCollider a in boxes.Where (box => box.GetComponents<MonoBehaviour> ().Any (script => Method (script.GetType (), "OnTriggerEnter") != null)))
+			foreach (BoxCollider a in boxes.Where (box => box.gameObject.GetComponents<MonoBehaviour> ().Any (script => Method (script.GetType (), "OnTriggerEnter") != null)))
 				foreach (BoxCollider b in boxes)
 					if (a.gameObject != b.gameObject && Overlap (a, b)) {
 						long key = (long) Math.Min (a.id, b.id) << 32 | (long) Math.Max (a.id, b.id);
@@ -153,9 +152,9 @@ namespace UnityEngine
 					}
 			touching = now;
 			foreach ((BoxCollider a, BoxCollider b) in entered) {
-				foreach (MonoBehaviour script in a.GetComponents<MonoBehaviour> ())
+				foreach (MonoBehaviour script in a.gameObject.GetComponents<MonoBehaviour> ())
 					Call (script, "OnTriggerEnter", b);
-				foreach (MonoBehaviour script in b.GetComponents<MonoBehaviour> ())
+				foreach (MonoBehaviour script in b.gameObject.GetComponents<MonoBehaviour> ())
 					Call (script, "OnTriggerEnter", a);
 			}
 		}
@@ -202,7 +201,7 @@ namespace UnityEngine
 
 		public static void DontDestroyOnLoad (Object target)
 		{
-			(target as GameObject ?? ((Component) target).gameObject).kept = true;
+			((GameObject) target).kept = true;
 		}
 	}
 
@@ -298,10 +297,6 @@ namespace UnityEngine
 			return gameObject.GetComponent<T> ();
 		}
 
-		public T[] GetComponents<T> () where T : class
-		{
-			return gameObject.GetComponents<T> ();
-		}
 	}
 
 	/// <summary>
