@@ -36,6 +36,10 @@ public static class Scenes
 			Button (s5.tap_1, "tap_1_fun", false);
 			s5.on_but.SetActive (false);
 			s5.tap_2.SetActive (false);
+			for (int i = 0; i < 7; i++) {
+				At (s5.pos_1 [i], -3 + i, 1);
+				At (s5.pos_2 [i], -3 + i, 2);
+			}
 			break;
 		case "Scene_6":
 			Scene_6 s6 = Level (Script<Scene_6> ());
@@ -54,6 +58,8 @@ public static class Scenes
 			foreach (string light in new[] { "light_bg", "light_bg (1)", "light_bg (2)", "light_bg (3)" })
 				Make (light);
 			s7.flour.transform.localScale = new Vector3 (1, 0, 1);
+			for (int i = 0; i < 6; i++)
+				At (s7.pos [i], -2.5f + i, -1);
 			break;
 		case "Scene_8":
 			Scene_8 s8 = Level (Script<Scene_8> ());
@@ -78,6 +84,7 @@ public static class Scenes
 	static void Title ()
 	{
 		Scene_1 s = Script<Scene_1> ();
+		At (s.title, 0, 5);
 		Button (s.play_but, "play_but_fun");
 		Button (s.rate_us, "rate_us_but_fun");
 		Button (s.more_fun, "more_games_but_fun");
