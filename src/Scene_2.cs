@@ -1282,10 +1282,12 @@ public class Scene_2: MonoBehaviour {
 		// match the lookup returns.
 		iTween.RotateTo (GameObject.Find (name), iTween.Hash ("z",-90f,"easetype",iTween.EaseType.linear,"time",0.5f));
 		iTween.MoveTo (GameObject.Find (name), iTween.Hash ("x",GameObject.Find (name).gameObject.transform.position.x-5,"y",GameObject.Find (name).gameObject.transform.position.y+1,"easetype",iTween.EaseType.linear,"time",0.5f));
+		// The next stalk may set name before this one resumes, so its object is kept here.
+		GameObject stalk = GameObject.Find (name);
 		yield return new WaitForSeconds (0.5f);
 		// Reparenting happens after the 0.5 s tween, so the tween ends in world space before the
 		// stalk starts following the cutter.
-		GameObject.Find (name).gameObject.transform.parent = wheat_cutter_1.gameObject.transform;
+		stalk.transform.parent = wheat_cutter_1.gameObject.transform;
 
 	}
 
@@ -1298,8 +1300,9 @@ public class Scene_2: MonoBehaviour {
 		drag_sound.Play ();
 		iTween.RotateTo (GameObject.Find (name), iTween.Hash ("z",90f,"easetype",iTween.EaseType.linear,"time",0.5f));
 		iTween.MoveTo (GameObject.Find (name), iTween.Hash ("x",GameObject.Find (name).gameObject.transform.position.x+5,"y",GameObject.Find (name).gameObject.transform.position.y+1,"easetype",iTween.EaseType.linear,"time",0.5f));
+		GameObject stalk = GameObject.Find (name);
 		yield return new WaitForSeconds (0.5f);
-		GameObject.Find (name).gameObject.transform.parent = wheat_cutter_2.gameObject.transform;
+		stalk.transform.parent = wheat_cutter_2.gameObject.transform;
 	}
 
 	public void wheat_1_pointer_down()

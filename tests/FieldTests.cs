@@ -149,10 +149,10 @@ public class FieldTests
 		Field (5);
 		Game.Play (Runs ("wheat_stearing").Take (2).ToArray ());
 		Assert.All (Enumerable.Range (1, 12), i => Assert.Equal (-90f, Game.Named ("wheat_" + i).transform.localEulerAngles.z));
-		Assert.Equal (Game.Named ("wheat_cutter").transform, Game.Named ("wheat_12").transform.parent);
+		Assert.All (Enumerable.Range (1, 12), i => Assert.Equal (Game.Named ("wheat_cutter").transform, Game.Named ("wheat_" + i).transform.parent));
 		Game.Play (Runs ("wheat_stearing").Skip (2).Take (2).ToArray ());
 		Assert.All (Enumerable.Range (13, 12), i => Assert.Equal (90f, Game.Named ("wheat_" + i).transform.localEulerAngles.z));
-		Assert.Equal (Game.Named ("wheat_cutter_2").transform, Game.Named ("wheat_13").transform.parent);
+		Assert.All (Enumerable.Range (13, 12), i => Assert.Equal (Game.Named ("wheat_cutter_2").transform, Game.Named ("wheat_" + i).transform.parent));
 		Game.Play (Runs ("wheat_stearing").Skip (4).ToArray ());
 		Assert.All (Enumerable.Range (1, 8), i => Assert.True (Game.Get<ParticleSystem> ("c_" + i).isPlaying));
 		Assert.True (Game.Named ("Next_button").activeSelf);
