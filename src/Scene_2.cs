@@ -117,7 +117,7 @@ public class Scene_2: MonoBehaviour {
 	/// right and 2 for the one that travels back left. The second machine's pointer-down handler
 	/// does nothing while this is 1, so the player can only drive the active one.
 	/// </summary>
-	private int n=1;
+	private int active_machine=1;
 
 	/// <summary>
 	/// Set once a machine has passed its halfway callback. From then on the camera tween is resumed
@@ -326,14 +326,14 @@ public class Scene_2: MonoBehaviour {
 
 	public void digging_tractor_1_pointer_down()
 	{
-		// Feedback sounds play on every press, even when n blocks movement, so tapping the wrong
-		// machine still gives audible feedback.
+		// Feedback sounds play on every press, even when active_machine blocks movement, so tapping
+		// the wrong machine still gives audible feedback.
 		click_sound.Play ();
 		hit_1.Play ();
 		tractor_sound.Play ();
 		sand_digging.Play ();
 
-		if (n == 1)
+		if (active_machine == 1)
 		{
 			digging_smoke.Play ();
 
@@ -361,8 +361,8 @@ public class Scene_2: MonoBehaviour {
 	{
 
 		// This handler has no sounds of its own, so it relies on the same button also calling the
-		// first machine's handler. That handler plays the sounds no matter what n is.
-		if (n == 2)
+		// first machine's handler. That handler plays the sounds no matter what active_machine is.
+		if (active_machine == 2)
 		{
 			digging_smoke_2.Play ();
 
@@ -447,8 +447,8 @@ public class Scene_2: MonoBehaviour {
 	}
 
 	/// <summary>
-	/// End of the rightward run. It hands control to the second machine by setting n to 2, queuing
-	/// its 2 s approach and paused camera pan back to x = 0.
+	/// End of the rightward run. It hands control to the second machine by setting active_machine
+	/// to 2, queuing its 2 s approach and paused camera pan back to x = 0.
 	/// </summary>
 	void on_complete_digging_tractor_1()
 	{
@@ -462,7 +462,7 @@ public class Scene_2: MonoBehaviour {
 		iTween.MoveTo (camera.gameObject,iTween.Hash("x",0f,"easetype",iTween.EaseType.linear,"time",4.0f));
 		iTween.Pause (digging_truck_2);
 		iTween.Pause (camera.gameObject);
-		n = 2;
+		active_machine = 2;
 
 	}
 
@@ -480,7 +480,7 @@ public class Scene_2: MonoBehaviour {
 		digging_truck_1.gameObject.transform.position=new Vector3 (-9.62f,0f,0f);
 		digging_truck_2.gameObject.transform.position=new Vector3 (19.3f,0.8f,0f);
 
-		n = 1;
+		active_machine = 1;
 
 		// On the first completion the cycle starts again. On the second, the digging stage ends
 		// and the rolling stage is set up.
@@ -552,7 +552,7 @@ public class Scene_2: MonoBehaviour {
 		hit_1.Play ();
 		tractor_sound.Play ();
 
-		if (n == 1)
+		if (active_machine == 1)
 		{
 			roller_smoke.Play ();
 			if (roller_truck_1_ch)
@@ -582,7 +582,7 @@ public class Scene_2: MonoBehaviour {
 	public void Roller_tractor_2_pointer_down()
 	{
 
-		if (n == 2)
+		if (active_machine == 2)
 		{
 			roller_smoke_2.Play ();
 			if (roller_truck_1_ch)
@@ -672,7 +672,7 @@ public class Scene_2: MonoBehaviour {
 		iTween.MoveTo (camera.gameObject,iTween.Hash("x",0f,"easetype",iTween.EaseType.linear,"time",4.0f));
 		iTween.Pause (roller_truck_2);
 		iTween.Pause (camera.gameObject);
-		n = 2;
+		active_machine = 2;
 
 	}
 
@@ -688,7 +688,7 @@ public class Scene_2: MonoBehaviour {
 		roller_truck_1.gameObject.transform.position=new Vector3 (-8.85f,0,0);
 		roller_truck_2.gameObject.transform.position=new Vector3 (18.21f,0.8f,0);
 
-		n = 1;
+		active_machine = 1;
 
 		if (!ep_2)
 		{
@@ -822,7 +822,7 @@ public class Scene_2: MonoBehaviour {
 		hit_1.Play ();
 		tractor_sound.Play ();
 		water_sound.Play ();
-		if (n == 1)
+		if (active_machine == 1)
 		{
 			water_par.Play ();
 			if (water_ch)
@@ -854,7 +854,7 @@ public class Scene_2: MonoBehaviour {
 	public void water_2_pointer_down()
 	{
 
-		if (n == 2)
+		if (active_machine == 2)
 		{
 			water_par_2.Play ();
 			if (water_ch)
@@ -949,7 +949,7 @@ public class Scene_2: MonoBehaviour {
 		iTween.MoveTo (camera.gameObject,iTween.Hash("x",0f,"easetype",iTween.EaseType.linear,"time",4.0f));
 		iTween.Pause (water_machine_2);
 		iTween.Pause (camera.gameObject);
-		n = 2;
+		active_machine = 2;
 
 	}
 
@@ -965,7 +965,7 @@ public class Scene_2: MonoBehaviour {
 		water_machine_1.gameObject.transform.position=new Vector3 (-7.28f,0,0);
 		water_machine_2.gameObject.transform.position=new Vector3 (16.88f,0.8f,0);
 
-		n = 1;
+		active_machine = 1;
 
 		if (!ep_3)
 		{
@@ -1058,7 +1058,7 @@ public class Scene_2: MonoBehaviour {
 		click_sound.Play ();
 		hit_1.Play ();
 		spray_sound.Play ();
-		if (n == 1)
+		if (active_machine == 1)
 		{
 			spray_par.Play ();
 			if (sp_ch)
@@ -1085,7 +1085,7 @@ public class Scene_2: MonoBehaviour {
 	public void spray_2_pointer_down()
 	{
 
-		if (n == 2)
+		if (active_machine == 2)
 		{
 			spray_par_2.Play ();
 			if (sp_ch)
@@ -1172,7 +1172,7 @@ public class Scene_2: MonoBehaviour {
 		iTween.MoveTo (camera.gameObject,iTween.Hash("x",0f,"easetype",iTween.EaseType.linear,"time",4.0f));
 		iTween.Pause (spray_machine_2);
 		iTween.Pause (camera.gameObject);
-		n = 2;
+		active_machine = 2;
 
 		// The first spray run clears only the first insect group. The other two groups are cleared
 		// when the stage ends.
@@ -1197,7 +1197,7 @@ public class Scene_2: MonoBehaviour {
 		spray_machine_1.gameObject.transform.position=new Vector3 (-7.31f,0,0);
 		spray_machine_2.gameObject.transform.position=new Vector3 (16.92f,0.8f,0);
 
-		n = 1;
+		active_machine = 1;
 
 		if (!ep_4)
 		{
@@ -1312,7 +1312,7 @@ public class Scene_2: MonoBehaviour {
 		tractor_sound.Play ();
 		wheat_cutting.Play ();
 
-		if (n == 1)
+		if (active_machine == 1)
 		{
 			wheat_smoke.Play ();
 			if (wheat_ch)
@@ -1339,7 +1339,7 @@ public class Scene_2: MonoBehaviour {
 	public void wheat_2_pointer_down()
 	{
 
-		if (n == 2)
+		if (active_machine == 2)
 		{
 			wheat_smoke_2.Play ();
 			if (wheat_ch)
@@ -1428,7 +1428,7 @@ public class Scene_2: MonoBehaviour {
 		iTween.MoveTo (camera.gameObject,iTween.Hash("x",0f,"easetype",iTween.EaseType.linear,"time",4.0f));
 		iTween.Pause (wheat_cutter_2);
 		iTween.Pause (camera.gameObject);
-		n = 2;
+		active_machine = 2;
 
 	}
 
@@ -1444,7 +1444,7 @@ public class Scene_2: MonoBehaviour {
 		wheat_cutter_1.gameObject.transform.position=new Vector3 (-8.69f,0,0);
 		wheat_cutter_2.gameObject.transform.position=new Vector3 (18.36f,0.8f,0);
 
-		n = 1;
+		active_machine = 1;
 
 		if (!ep_5)
 		{
