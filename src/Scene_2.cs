@@ -124,9 +124,9 @@ public class Scene_2: MonoBehaviour {
 	/// together with the machine, so the camera only follows in the second leg. The roller, water,
 	/// spray and wheat stages reuse this pattern with their own flags.
 	/// </summary>
-	private bool digging_truck_1_ch;
+	private bool digging_ch;
 
-	private bool roller_truck_1_ch;
+	private bool roller_ch;
 
 	private bool water_ch;
 
@@ -339,7 +339,7 @@ public class Scene_2: MonoBehaviour {
 
 			// Both branches resume the same tweens. The only difference is that after the halfway
 			// point the camera also resumes so it follows the machine.
-			if (digging_truck_1_ch)
+			if (digging_ch)
 			{
 				iTween.Resume (tyre_1.gameObject);
 				iTween.Resume (tyre_2.gameObject);
@@ -347,7 +347,7 @@ public class Scene_2: MonoBehaviour {
 				d_t_stearing.GetComponent<Animator> ().enabled = true;
 				iTween.Resume (digging_truck_1.gameObject);
 			}
-			else if(!digging_truck_1_ch)
+			else if(!digging_ch)
 			{
 				iTween.Resume (tyre_1.gameObject);
 				iTween.Resume (tyre_2.gameObject);
@@ -366,7 +366,7 @@ public class Scene_2: MonoBehaviour {
 		{
 			digging_smoke_2.Play ();
 
-			if (digging_truck_1_ch)
+			if (digging_ch)
 			{
 				iTween.Resume (tyre_3);
 				iTween.Resume (tyre_4);
@@ -374,7 +374,7 @@ public class Scene_2: MonoBehaviour {
 				d_t_stearing.GetComponent<Animator> ().enabled = true;
 				iTween.Resume (digging_truck_2.gameObject);
 			}
-			else if(!digging_truck_1_ch)
+			else if(!digging_ch)
 			{
 				iTween.Resume (tyre_3);
 				iTween.Resume (tyre_4);
@@ -423,7 +423,7 @@ public class Scene_2: MonoBehaviour {
 		iTween.MoveTo (digging_truck_1.gameObject, iTween.Hash ("x", 18.89f, "easetype", iTween.EaseType.linear, "time", 5, "oncomplete", "on_complete_digging_tractor_1", "oncompletetarget", gameObject));
 		iTween.Pause (digging_truck_1);
 
-		digging_truck_1_ch = true;
+		digging_ch = true;
 		d_t_stearing.GetComponent<Animator> ().enabled = false;
 	}
 
@@ -442,7 +442,7 @@ public class Scene_2: MonoBehaviour {
 		iTween.MoveTo (digging_truck_2.gameObject, iTween.Hash ("x",-9.17f,"easetype",iTween.EaseType.linear,"time",4.0f,"oncomplete","on_complete_digging_tractor_2","oncompletetarget",gameObject));
 		iTween.Pause (digging_truck_2);
 
-		digging_truck_1_ch = true;
+		digging_ch = true;
 		d_t_stearing.GetComponent<Animator> ().enabled = false;
 	}
 
@@ -455,7 +455,7 @@ public class Scene_2: MonoBehaviour {
 		d_t_stearing.GetComponent<Animator> ().enabled = false;
 		iTween.Pause (camera.gameObject);
 		iTween.Pause (digging_truck_1.gameObject);
-		digging_truck_1_ch = false;
+		digging_ch = false;
 		// The camera pan is queued here but paused right after. So while the second machine makes
 		// its approach the camera stays where the first run left it.
 		iTween.MoveTo (digging_truck_2.gameObject,iTween.Hash("x",9.72f,"easetype",iTween.EaseType.linear,"time",2,"oncomplete","on_complete_g_t_half_2","oncompletetarget",gameObject));
@@ -471,7 +471,7 @@ public class Scene_2: MonoBehaviour {
 		d_t_stearing.GetComponent<Animator> ().enabled = false;
 		iTween.Pause (camera.gameObject);
 		iTween.Pause (digging_truck_2.gameObject);
-		digging_truck_1_ch = false;
+		digging_ch = false;
 		iTween.Pause (digging_truck_2);
 		iTween.Pause (camera.gameObject);
 
@@ -555,7 +555,7 @@ public class Scene_2: MonoBehaviour {
 		if (active_machine == 1)
 		{
 			roller_smoke.Play ();
-			if (roller_truck_1_ch)
+			if (roller_ch)
 			{
 				iTween.Resume (r_tyre_1.gameObject);
 				iTween.Resume (r_tyre_2.gameObject);
@@ -565,7 +565,7 @@ public class Scene_2: MonoBehaviour {
 				roller_stearing.GetComponent<Animator> ().enabled = true;
 				iTween.Resume (roller_truck_1.gameObject);
 			}
-			else if(!roller_truck_1_ch)
+			else if(!roller_ch)
 			{
 				iTween.Resume (r_tyre_1.gameObject);
 				iTween.Resume (r_tyre_2.gameObject);
@@ -585,7 +585,7 @@ public class Scene_2: MonoBehaviour {
 		if (active_machine == 2)
 		{
 			roller_smoke_2.Play ();
-			if (roller_truck_1_ch)
+			if (roller_ch)
 			{
 				iTween.Resume (r_tyre_4);
 				iTween.Resume (r_tyre_5);
@@ -595,7 +595,7 @@ public class Scene_2: MonoBehaviour {
 				roller_stearing.GetComponent<Animator> ().enabled = true;
 				iTween.Resume (roller_truck_2.gameObject);
 			}
-			else if(!roller_truck_1_ch)
+			else if(!roller_ch)
 			{
 				iTween.Resume (r_tyre_4);
 				iTween.Resume (r_tyre_5);
@@ -641,7 +641,7 @@ public class Scene_2: MonoBehaviour {
 		iTween.MoveTo (roller_truck_1.gameObject, iTween.Hash ("x", 18.78f, "easetype", iTween.EaseType.linear, "time", 5, "oncomplete", "on_complete_roller_tractor_1", "oncompletetarget", gameObject));
 		iTween.Pause (roller_truck_1);
 
-		roller_truck_1_ch = true;
+		roller_ch = true;
 		roller_stearing.GetComponent<Animator> ().enabled = false;
 	}
 
@@ -658,7 +658,7 @@ public class Scene_2: MonoBehaviour {
 		iTween.MoveTo (roller_truck_2.gameObject, iTween.Hash ("x",-9.17f,"easetype",iTween.EaseType.linear,"time",4.0f,"oncomplete","on_complete_roller_tractor_2","oncompletetarget",gameObject));
 		iTween.Pause (roller_truck_2);
 
-		roller_truck_1_ch = true;
+		roller_ch = true;
 		roller_stearing.GetComponent<Animator> ().enabled = false;
 	}
 
@@ -667,7 +667,7 @@ public class Scene_2: MonoBehaviour {
 		roller_stearing.GetComponent<Animator> ().enabled = false;
 		iTween.Pause (camera.gameObject);
 		iTween.Pause (roller_truck_1.gameObject);
-		roller_truck_1_ch = false;
+		roller_ch = false;
 		iTween.MoveTo (roller_truck_2.gameObject,iTween.Hash("x",9.72f,"easetype",iTween.EaseType.linear,"time",2,"oncomplete","on_complete_roller_half_2","oncompletetarget",gameObject));
 		iTween.MoveTo (camera.gameObject,iTween.Hash("x",0f,"easetype",iTween.EaseType.linear,"time",4.0f));
 		iTween.Pause (roller_truck_2);
@@ -681,7 +681,7 @@ public class Scene_2: MonoBehaviour {
 		roller_stearing.GetComponent<Animator> ().enabled = false;
 		iTween.Pause (camera.gameObject);
 		iTween.Pause (roller_truck_2.gameObject);
-		roller_truck_1_ch = false;
+		roller_ch = false;
 		iTween.Pause (roller_truck_2);
 		iTween.Pause (camera.gameObject);
 
