@@ -19,7 +19,7 @@ public class Scene_6 : MonoBehaviour {
 
 	public AudioSource outstanding, splendid, click_sound, spray_sound, roller_sound, par_sound, pour_sound;
 
-    bool ch, ch_2;
+    bool fade_in_ch, fade_out_ch;
     /// <summary>
     /// fill_am fades the drops in and reverse_am fades them out; each goes back to its start value
     /// once its fade finishes, so a fade can run again.
@@ -45,22 +45,22 @@ public class Scene_6 : MonoBehaviour {
 		if (Input.GetKeyDown (KeyCode.Escape)) {
 			Application.LoadLevel (1);
 		}
-		// Fade-in takes priority: while ch is set, the fade-out waits. At 0.01 per frame the drops
-		// reach full alpha after about 100 frames.
-		if (ch == true) {
+		// Fade-in takes priority: while fade_in_ch is set, the fade-out waits. At 0.01 per frame the
+		// drops reach full alpha after about 100 frames.
+		if (fade_in_ch == true) {
 			drops.gameObject.GetComponent<SpriteRenderer> ().color = new Color (1f, 1f, 1f, fill_am);
 			fill_am = fill_am + 0.01f;
 			if (fill_am >= 1f) {
-				ch = false;
+				fade_in_ch = false;
 				fill_am = 0.01f;
 			}
-		} else if (ch_2 == true) {
+		} else if (fade_out_ch == true) {
 			drops.gameObject.GetComponent<SpriteRenderer> ().color = new Color (1f, 1f, 1f, reverse_am);
 			// At 0.007 per frame the fade-out from 1 takes about 143 frames, so its speed depends
 			// on the frame rate.
 			reverse_am = reverse_am - 0.007f;
 			if (reverse_am <= 0f) {
-				ch_2 = false;
+				fade_out_ch = false;
 				reverse_am = 1f;
 			}
 		}
@@ -112,7 +112,7 @@ public class Scene_6 : MonoBehaviour {
 		iTween.ScaleTo (water_anim.gameObject, iTween.Hash ("y", 1f, "easetype", iTween.EaseType.linear, "time", 3f));
 		yield return new WaitForSeconds (2f);
 		// Drops start fading in 2 seconds into the 3 second water fill.
-		ch = true;
+		fade_in_ch = true;
 		yield return new WaitForSeconds (1f);
 		water_1.Stop ();
 		water_2.Stop ();
@@ -136,9 +136,9 @@ public class Scene_6 : MonoBehaviour {
 		dry_on.SetActive (true);
 		smoke.Play ();
 		spray_sound.Play ();
-		// Starts the drop fade-out. It only runs once the fade-in from washing has cleared ch,
-		// because Update checks ch first.
-		ch_2 = true;
+		// Starts the drop fade-out. It only runs once the fade-in from washing has cleared
+		// fade_in_ch, because Update checks fade_in_ch first.
+		fade_out_ch = true;
 		yield return new WaitForSeconds (3f);
 		smoke.Stop ();
 		spray_sound.Stop ();
