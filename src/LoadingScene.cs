@@ -14,7 +14,7 @@ public class LoadingScene : MonoBehaviour {
 	public static int loadNumber = 0;
 	
 	public Image LoadingBar;      					// The image we will use as our loading visual
-	 float  LoadingTime;
+	 float  LoadingRate;
 	// Numbers that we will change by time
 	private bool barFilled;
 	public Text percentageText;
@@ -29,7 +29,7 @@ public class LoadingScene : MonoBehaviour {
 		
 		LoadingBar.fillAmount = 0;
 		// This is the fill rate per second. At 0.2 the bar fills in about 5 seconds.
-		LoadingTime = 0.2f;
+		LoadingRate = 0.2f;
 		barFilled = false;
 
 		interstitialLoaded = false;
@@ -40,7 +40,7 @@ public class LoadingScene : MonoBehaviour {
 	{
 		if(LoadingBar.fillAmount < 1f)
 		{
-			LoadingBar.fillAmount += LoadingTime * Time.deltaTime;
+			LoadingBar.fillAmount += LoadingRate * Time.deltaTime;
 			// At 80%, about 4 seconds in, only these scene numbers show an ad. interstitialLoaded
 			// keeps it to one call per loading screen.
 			if(LoadingBar.fillAmount * 100 >= 80 && interstitialLoaded == false)
