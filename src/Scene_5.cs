@@ -58,7 +58,7 @@ public class Scene_5 : MonoBehaviour {
 		Indicator_1.SetActive (false);
 		click_sound.Play ();
 		hit_1.Play ();
-		handle_1.gameObject.gameObject.GetComponent<tk2dButton> ().enabled = false;
+		handle_1.gameObject.GetComponent<tk2dButton> ().enabled = false;
 		iTween.RotateBy (handle_1.gameObject, iTween.Hash ("z", -10f, "speed", 700f, "easetype", iTween.EaseType.linear, "looptype", iTween.LoopType.loop));
 		yield return new WaitForSeconds (.5f);
 		iTween.Stop (handle_1.gameObject);
@@ -81,7 +81,7 @@ public class Scene_5 : MonoBehaviour {
 		Indicator_2.SetActive (false);
 		click_sound.Play ();
 		hit_2.Play ();
-		handle_2.gameObject.gameObject.GetComponent<tk2dButton> ().enabled = false;
+		handle_2.gameObject.GetComponent<tk2dButton> ().enabled = false;
 		iTween.RotateBy (handle_2.gameObject, iTween.Hash ("z", -10f, "speed", 700f, "easetype", iTween.EaseType.linear, "looptype", iTween.LoopType.loop));
 		yield return new WaitForSeconds (.5f);
 		iTween.Stop (handle_2.gameObject);
@@ -130,7 +130,7 @@ public class Scene_5 : MonoBehaviour {
 		click_sound.Play ();
 		hit_4.Play ();
 		roller_sound.Play ();
-		tap_1.gameObject.gameObject.GetComponent<tk2dButton> ().enabled = false;
+		tap_1.gameObject.GetComponent<tk2dButton> ().enabled = false;
 		tap_1.SetActive (false);
 		tap_2.SetActive (true);
 		// Both grain sets leave together, and the 3 second wait below matches their move time.
